@@ -1,0 +1,5 @@
+public class Enums {
+	public enum AdLocation {
+		GameOver
+	}
+}
