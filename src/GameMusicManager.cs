@@ -104,11 +104,13 @@ public class GameMusicManager : MonoBehaviour {
 	}
 	/// <summary>
 	/// Star music ends the player's star protection and resumes the saved track, both after the
-	/// clip's full length. Calling this twice queues both timers twice.
+	/// clip's full length. A new star drops the earlier star's timers, so it gets its full length.
 	/// </summary>
 	public void PlayStarMusic(){
 		audioSource.clip = StarMusic;
 		audioSource.Play();
+		CancelInvoke("PlaySavedClip");
+		CancelInvoke("DisablePlayerProtected");
 		Invoke("PlaySavedClip", StarMusic.length);
 		Invoke("DisablePlayerProtected", StarMusic.length);
 	}

@@ -28,7 +28,11 @@ namespace UnityEngine {
 	public class MonoBehaviour : Component {
 		/// <summary>Calls the method of that name, private ones too, after time seconds of game time.</summary>
 		public void Invoke(string methodName, float time){
-			Engine.Schedule(time, () => Engine.Call(this, methodName));
+			Engine.Schedule(time, () => Engine.Call(this, methodName), (this, methodName));
+		}
+		/// <summary>Drops this behaviour's pending Invoke calls of that method.</summary>
+		public void CancelInvoke(string methodName){
+			Engine.Cancel((this, methodName));
 		}
 	}
 
@@ -166,10 +170,13 @@ namespace UnityEngine {
 		const float Frame = 1 / 32f;
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Component> fresh = new List<Component>();
-		static readonly List<(float when, Action action)> timers = new List<(float, Action)>();
+		static readonly List<(float when, Action action, object key)> timers = new List<(float, Action, object)>();
 
-		internal static void Schedule(float delay, Action action){
-			timers.Add((Time.time + delay, action));
+		internal static void Schedule(float delay, Action action, object key = null){
+			timers.Add((Time.time + delay, action, key));
+		}
+		internal static void Cancel(object key){
+			timers.RemoveAll(t => key.Equals(t.key));
 		}
 		internal static void Call(object target, string method){
 			target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)

@@ -397,7 +397,13 @@ public class GameTests {
 		musicManager.PlayWaterMusic();
 		Assert.Same(musicManager.StarMusic, music.clip);
 		Assert.Same(musicManager.WaterMusic, musicManager.GetAudioClip());
-		Engine.Run(musicManager.StarMusic.length);
+		// A second star halfway through gets its full length: the first star's timers are dropped.
+		Engine.Run(musicManager.StarMusic.length / 2);
+		musicManager.PlayStarMusic();
+		Engine.Run(musicManager.StarMusic.length / 2);
+		Assert.Same(musicManager.StarMusic, music.clip);
+		Assert.True(scene.player.protectedByStar);
+		Engine.Run(musicManager.StarMusic.length / 2);
 		Assert.Same(musicManager.WaterMusic, music.clip);
 		Assert.False(scene.player.protectedByStar);
 		musicManager.PlayAudioClip(musicManager.UndergroundMusic);
