@@ -259,7 +259,7 @@ public class GameMenusController : MonoBehaviour {
 	}
 	public void UpdateTimeText(int time){
 		// TimeForLevel must be nonzero. For example, 150 s left out of 300 gives a fill of 0.5.
-		TimeFrontImg.GetComponent<Image>().fillAmount = (float)time / (float)StaticStrings.TimeForLevel;
+		TimeFrontImg.GetComponent<Image>().fillAmount = (float)time / StaticStrings.TimeForLevel;
 	}
 	/// <summary>
 	/// coins is either added to the total or, when reset is true, replaces it.
@@ -275,9 +275,9 @@ public class GameMenusController : MonoBehaviour {
 		// that call's own amount, so the bar shows full (clamped to 1). For example, a total of
 		// 250 gives a fill of 0.5.
 		if(coins < 500){
-			currentVal = (float)GameManager.Instance.coins / (float)500;
+			currentVal = (float)GameManager.Instance.coins / 500;
 		}else{
-			currentVal = (float)GameManager.Instance.coins / (float)coins;
+			currentVal = (float)GameManager.Instance.coins / coins;
 		}
 		if(currentVal < 0){
 			currentVal = 0;
@@ -298,9 +298,9 @@ public class GameMenusController : MonoBehaviour {
 		}
 		float currentVal;
 		if(CurrentScoreAtLevel < 2000){
-			currentVal = (float)GameManager.Instance.score / (float)2000;
+			currentVal = (float)GameManager.Instance.score / 2000;
 		}else{
-			currentVal = (float)GameManager.Instance.score / (float)CurrentScoreAtLevel ;
+			currentVal = (float)GameManager.Instance.score / CurrentScoreAtLevel ;
 		}
 		if(currentVal < 0){
 			currentVal = 0;
