@@ -28,7 +28,7 @@ public class GameScene {
 				// The level finish buttons are the screen's children that EnableLevelFinishButtons finds by name.
 				bool finishButton = field.Name.StartsWith("levelComplete");
 				GameObject parent = finishButton ? menus.LevelFinishGUI : screens.ContainsKey(field.Name) ? (GameObject)typeof(GameMenusController).GetField(screens[field.Name]).GetValue(menus) : gui;
-				field.SetValue(menus, field.Name == "GUIS" ? gui : Child(finishButton ? field.Name.Substring(13) : field.Name, parent));
+				field.SetValue(menus, field.Name == "GUIS" ? gui : Child(finishButton ? field.Name.Substring("levelComplete".Length) : field.Name, parent));
 			}
 		}
 		foreach(GameObject screen in new[]{ menus.PauseGUI, menus.TimeoutGUI, menus.LevelFinishGUI }){

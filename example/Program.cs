@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -111,7 +112,7 @@ public class Program {
 		return bar.GetComponent<Image>().fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
 	}
 
-	static void PrintLine(string title, System.Collections.Generic.IEnumerable<string> items){
+	static void PrintLine(string title, IEnumerable<string> items){
 		Console.WriteLine(title + ": " + string.Join(", ", items));
 	}
 }
